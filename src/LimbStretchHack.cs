@@ -14,5 +14,6 @@ public class LimbStretchHack : MonoBehaviour {
 	}
 
 	public void LateUpdate() {
+		_Transform.localPosition = startPosition;
 	}
 }

@@ -240,6 +240,7 @@ public class MenuManager : MonoBehaviour {
 		
 		if(_PausedScreen.activeSelf && Input.GetKeyDown(KeyCode.Escape)) {
 			PausePressed();
+			return;
 		}
 
 
@@ -526,7 +527,7 @@ public class MenuManager : MonoBehaviour {
 		string buy = PlayerPrefs.GetString ("JiaoShe", "true,false,false,false,false,false,false,false,false,false");
 		List<string> jiaoshe = new List<string>(buy.Split(','));
 
-		if(System.Convert.ToBoolean(jiaoshe[_VehiclePrefabIndex])) {
+		if(System.Convert.ToBoolean(jiaoshe[_VehiclePrefabIndex]) || PlayerPrefs.GetInt("Vehicle" + _VehiclePrefabIndex) == 1) {
 			Mai.SetActive(false);
 			_StartLevelButton.SetActive(true);
 		}

@@ -44,9 +44,7 @@ public class PiFuGouMai : MonoBehaviour
         // session.
         if (IsOneDay(today, signData))
             return;
-        int jingbi = PlayerPrefs.GetInt("JinQian_int", 0) + 300;
-
-        PlayerPrefs.SetInt("JinQian_int", jingbi);
+        GameObject.FindGameObjectWithTag("MenuManager").GetComponent<MenuManager>().AddCoin(300, false);
         new GuangGaoTool().TuShi("已成功获得300金币");
         PlayerPrefs.SetString("PuFuJieMianGG_QianDaoShiJian", today.ToString());
         var i = PlayerPrefs.GetInt("PuFuJieMianGG_ChiShu", 0) + 1;
