@@ -43,6 +43,7 @@ namespace UnityEngine
 			_Destroys.Clear();
 			_NextFrame.Clear();
 			_Touching.Clear();
+			_SceneLoad = null;
 			Loading = true;
 			Scenes[index]();
 			Loading = false;
