@@ -15,7 +15,7 @@ public class GuangGaoTool {
 				button.SendMessage(result == ShowResult.Finished ? "AnZuoHuiDiao" : "AnZuoHuiDiaoOV");
 			}
 		} };
-		Advertisement.Show(jiangLi ? "rewardedVideo" : "video", options);
+		Advertisement.Show("rewardedVideo", options);
 	}
 	
 	// 提示
