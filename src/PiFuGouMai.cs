@@ -40,13 +40,13 @@ public class PiFuGouMai : MonoBehaviour
     }
     public void AnZuoHuiDiao()
     {
-        // Compares against signData as loaded in Awake; the time saved below is not reread in this
-        // session.
+        // Compares against the last claim time, kept in step with the one saved below.
         if (IsOneDay(today, signData))
             return;
         GameObject.FindGameObjectWithTag("MenuManager").GetComponent<MenuManager>().AddCoin(300, false);
         new GuangGaoTool().TuShi("已成功获得300金币");
         PlayerPrefs.SetString("PuFuJieMianGG_QianDaoShiJian", today.ToString());
+        signData = today;
         var i = PlayerPrefs.GetInt("PuFuJieMianGG_ChiShu", 0) + 1;
         PlayerPrefs.SetInt("PuFuJieMianGG_ChiShu", i);
         if (i >= 3)
