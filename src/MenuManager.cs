@@ -399,10 +399,12 @@ public class MenuManager : MonoBehaviour {
 			break;
 		case ShowResult.Skipped:
 			Debug.Log("The ad was skipped before reaching the end.");
+			_Popup.SetActive(true);
 			_PopLabel.text = "You skipped the ad :(";
 			break;
 		case ShowResult.Failed:
 			Debug.LogError("The ad failed to be shown.");
+			_Popup.SetActive(true);
 			_PopLabel.text = "The ad failed to be shown";
 			break;
 		}
