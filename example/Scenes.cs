@@ -210,7 +210,7 @@ public static class Scenes {
 		Button("NextVehicle", select, () => menu.ChangeCharacter(1));
 		menu.Mai = Button("Mai", select, menu.GouMai);
 		Label("text", menu.Mai);
-		menu._RiderCostLabel = Label("Cost", select);
+		menu._RiderCostLabel = Label("Cost", menu.Mai);
 		menu._StartLevelButton = Button("StartLevel", select, menu.StartLevel);
 		menu._Levels = new[] { LevelButton("Level", 0, select, true).gameObject, LevelButton("Level2", 300, select, false).gameObject };
 		Button("ChangeLevel", select, () => menu.ChangeLevel(1));
@@ -244,14 +244,14 @@ public static class Scenes {
 		
 		menu._CrashedScreen = Make("CrashedScreen", canvas, false);
 		menu._CrashedScreen.AddComponent<MeiCiTan>();
-		GameObject fuHuo = Button("FuHuo", menu._CrashedScreen, null);
-		fuHuo.GetComponent<Button>().onClick.AddListener(fuHuo.AddComponent<FuHuo>().GuangGao);
 		menu._CrashedSubScreen1 = Make("CrashedSubScreen1", menu._CrashedScreen);
 		menu._CrashedSubScreen2 = Make("CrashedSubScreen2", menu._CrashedScreen);
 		menu._CrashedDistanceLabel = Label("CrashedDistance", menu._CrashedSubScreen2);
 		menu._CrashedCoinsLabel = Label("CrashedCoins", menu._CrashedSubScreen2);
 		Button("RestartPress", menu._CrashedSubScreen2, press.RestartPress);
 		Button("LoadMainMenu", menu._CrashedSubScreen2, menu.LoadMainMenu);
+		GameObject fuHuo = Button("FuHuo", menu._CrashedSubScreen2, null);
+		fuHuo.GetComponent<Button>().onClick.AddListener(fuHuo.AddComponent<FuHuo>().GuangGao);
 		
 		menu._Popup = Make("Popup", canvas, false);
 		menu._PopLabel = Label("PopLabel", menu._Popup);

@@ -36,13 +36,16 @@ public class AdTests {
 	}
 
 	[Fact]
-	public void SkippedOrFailedRewardedVideoGivesNoCoins() {
+	public void SkippedOrFailedRewardedVideoShowsItsMessageAndGivesNoCoins() {
 		Select();
 		Advertisement.NextResult = ShowResult.Skipped;
 		Click("ShowRewardAd");
+		Assert.True(Menu._Popup.activeSelf);
 		Assert.Equal("You skipped the ad :(", Menu._PopLabel.text);
+		Click("ClosePopup");
 		Advertisement.NextResult = ShowResult.Failed;
 		Click("ShowRewardAd");
+		Assert.True(Menu._Popup.activeSelf);
 		Assert.Equal("The ad failed to be shown", Menu._PopLabel.text);
 		Assert.Equal(0, Menu._Coins);
 	}
@@ -78,12 +81,13 @@ public class AdTests {
 	}
 
 	[Fact]
-	public void PiFuGouMaiAdAddsThreeHundredToTheBalance() {
+	public void PiFuGouMaiAdAddsThreeHundredToTheBalanceOnceADay() {
 		Select();
+		Click("PiFuGouMai");
+		Assert.Equal("已成功获得300金币", Menu._PopLabel.text);
 		Click("PiFuGouMai");
 		Assert.Equal(300, Menu._Coins);
 		Assert.Equal(300, PlayerPrefs.GetInt("Coins"));
-		Assert.Equal("已成功获得300金币", Menu._PopLabel.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("PuFuJieMianGG_ChiShu"));
 		Assert.False(PlayerPrefs.HasKey("ChiShu12312"));
 	}
@@ -105,7 +109,9 @@ public class AdTests {
 		Drive();
 		Engine.Run(1);
 		Car.Crash();
-		Engine.Run(6);
+		Engine.Run(1);
+		Assert.False(Scenes.Click("FuHuo"));
+		Engine.Run(5);
 		float x = GameObject.Find("Wreck(Clone)").transform.position.x;
 		Click("FuHuo");
 		Assert.Equal("成功复活", Menu._PopLabel.text);

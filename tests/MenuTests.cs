@@ -52,6 +52,7 @@ public class MenuTests {
 		Click("NextVehicle");
 		Assert.Equal(0, Menu._VehiclePrefabIndex);
 		Assert.False(Menu.Mai.activeSelf);
+		Assert.False(Menu._RiderCostLabel.gameObject.activeInHierarchy);
 		Assert.True(Menu._StartLevelButton.activeSelf);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 	}
