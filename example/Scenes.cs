@@ -140,13 +140,13 @@ public static class Scenes {
 	}
 	
 	static LevelButtonScript LevelButton(string name, int cost, GameObject parent, bool active) {
-		LevelButtonScript button = Make(name, parent, active).AddComponent<LevelButtonScript>();
+		GameObject go = Button(name, parent, null, active);
+		LevelButtonScript button = go.AddComponent<LevelButtonScript>();
 		button._LevelName = name;
 		button._LevelCost = cost;
-		button._PriceLabel = Label("Price", button.gameObject);
-		button._CoinSprite = Make("CoinSprite", button.gameObject);
-		_Ui.Add(button.gameObject.AddComponent<Button>());
-		button.GetComponent<Button>().onClick.AddListener(button.LoadLevel);
+		button._PriceLabel = Label("Price", go);
+		button._CoinSprite = Make("CoinSprite", go);
+		go.GetComponent<Button>().onClick.AddListener(button.LoadLevel);
 		Engine.Resources[name] = Engine.Resources["Level"];
 		return button;
 	}
