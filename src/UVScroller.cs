@@ -29,7 +29,7 @@ public class UVScroller : MonoBehaviour {
 	
 	public Renderer _Renderer;
 	
-	void Start () 
+	void Awake () 
 	{
 		
 		if(_Renderer == null) {

@@ -61,7 +61,6 @@ public class EffectTests {
 		Renderer renderer = Add<Renderer>(go);
 		renderer.sharedMaterial = new Material();
 		UVScroller scroller = Add<UVScroller>(go);
-		scroller._Renderer = renderer;
 		scroller.FrameRate = 250;
 		scroller._LoopForever = false;
 		go.SetActive(true);
