@@ -562,6 +562,7 @@ public class MenuManager : MonoBehaviour {
 			jiaoshe[_VehiclePrefabIndex] = "true";
 			string josnstr = string.Join (",", jiaoshe.ToArray ());
 			PlayerPrefs.SetString ("JiaoShe", josnstr);
+			PlayerPrefs.Save ();
 
 		} else { // 不足，这个
 			new GuangGaoTool ().TuShi ("金钱不足");
