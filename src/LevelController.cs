@@ -129,7 +129,7 @@ public class LevelController : MonoBehaviour {
 		// Pooling waits until a vehicle exists.
 		if(VehicleController.Instance == null) return;
 		// Handle road object pooling
-		if(Vector3.Distance(VehicleController.Instance._Transform.position, (_ActiveRoads.Peek().transform.position - new Vector3(0, 0, _RoadSegmentLengthHalf))) > _RoadSegmentLength * 2) {
+		if(Vector3.Distance(VehicleController.Instance._Transform.position, (_ActiveRoads.Peek().transform.position - new Vector3(_RoadSegmentLengthHalf, 0, 0))) > _RoadSegmentLength * 2) {
 			// The oldest segment is always at the queue head because segments are enqueued in
 			// placement order.
 			GameObject tempObj = _ActiveRoads.Dequeue();
@@ -158,7 +158,7 @@ public class LevelController : MonoBehaviour {
 		}
 		
 		// Handle background object pooling
-		if(Vector3.Distance(VehicleController.Instance._Transform.position, (_ActiveBackgrounds.Peek().transform.position - new Vector3(0, 0, _BackgroundSegmentLengthHalf))) > _BackgroundSegmentLength * 2) {
+		if(Vector3.Distance(VehicleController.Instance._Transform.position, (_ActiveBackgrounds.Peek().transform.position - new Vector3(_BackgroundSegmentLengthHalf, 0, 0))) > _BackgroundSegmentLength * 2) {
 			GameObject tempObj = _ActiveBackgrounds.Dequeue();
 			tempObj.SetActive(false);
 			tempObj.transform.parent = _InActiveBackgroundsParent.transform;
@@ -182,7 +182,7 @@ public class LevelController : MonoBehaviour {
 	/// is returned. Otherwise a random pooled road is returned.
 	/// </summary>
 	private GameObject GetInactiveRoad() {
-		GameObject temp = _InActiveRoads[Random.Range(0, _InActiveRoads.Count - 1)];
+		GameObject temp = _InActiveRoads[Random.Range(0, _InActiveRoads.Count)];
 		if(_RoadPrefabToTest != null) {
 			foreach(GameObject road in _InActiveRoads) {
 				if(road.name.Contains(_RoadPrefabToTest.name)) {
@@ -190,12 +190,12 @@ public class LevelController : MonoBehaviour {
 				}
 			}
 		}
-		temp = _InActiveRoads[Random.Range(0, _InActiveRoads.Count - 1)];
+		temp = _InActiveRoads[Random.Range(0, _InActiveRoads.Count)];
 		return temp;
 	}
 	
 	private GameObject GetInactiveBackground() {
-		return _InActiveBackgrounds[Random.Range(0, _InActiveBackgrounds.Count - 1)];
+		return _InActiveBackgrounds[Random.Range(0, _InActiveBackgrounds.Count)];
 	}
  	
 	/// <summary>
