@@ -85,7 +85,7 @@ public class VehicleController : MonoBehaviour
 
 		// Pitch
 		float desiredPitch = Mathf.Clamp(_Rigidbody.velocity.x / _PitchMod, 0.3f, 3);
-		_EngineAudioSource.pitch = Mathf.Lerp(desiredPitch, _EngineAudioSource.pitch, Time.deltaTime);
+		_EngineAudioSource.pitch = Mathf.Lerp(_EngineAudioSource.pitch, desiredPitch, Time.deltaTime);
 
 		if(MenuManager.Instance._PausedScreen.activeSelf)
 		{

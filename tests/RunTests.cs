@@ -30,9 +30,10 @@ public class RunTests {
 		Assert.Equal(1, Car._SteerValue);
 		AudioSource engine = Car.GetComponent<AudioSource>();
 		Rigidbody body = Car.GetComponent<Rigidbody>();
+		float pitch = engine.pitch;
 		body.velocity = new Vector3(200, 0, 0);
 		Engine.Frame();
-		Assert.Equal(body.velocity.x / 100, engine.pitch, 1);
+		Assert.InRange(engine.pitch, pitch + 0.01f, pitch + 0.1f);
 		Menu.PausePressed();
 		Engine.Frame();
 		Assert.Equal(0, engine.volume);
